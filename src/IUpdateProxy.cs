@@ -1,0 +1,7 @@
+/// <summary>
+/// A single Update method for objects driven by an external caller.
+/// </summary>
+public interface IUpdateProxy
+{
+	void Update();
+}
