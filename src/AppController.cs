@@ -97,7 +97,7 @@ public class AppController : StateMachine
 	/// <summary>
 	/// Passes the message, the button text and the callback to ErrorPopup in that order.
 	/// </summary>
-	public void DispatchConnectionError(VoidCallback callback){
+	public void DispatchConnectionError(VoidCallback callback = null){
 		LayoutSystem.Instance.SwitchLayout<ErrorPopup>("popup", LayoutSystem.SwitchType.SAME_TIME, false, new object[]{"İNTERNET BAĞLANTINIZI KONTROL EDİP TEKRAR DENEYİN", "YENİDEN DENE", callback});
 	}
 

@@ -9,7 +9,7 @@ public class ErrorPopup : Popup
 
     public ErrorPopup() : base("SmallPopupBackground", "BAĞLANTI HATASI")
     {
-        _message = UIFactory.GetText(_background.rectTransform, new Vector2(900, 300), 60);
+        _message = UIFactory.GetText(_background.rectTransform, new Vector2(900, 300), 60, Color.white);
         _message.rectTransform.localPosition = new Vector3(0, 50);
 
         _button = new GameButton(string.Empty, _background.rectTransform);

@@ -1,7 +1,6 @@
 using Facebook.Unity;
 using SimpleJSON;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using Text = UnityEngine.UI.Text;
 
