@@ -5,20 +5,12 @@ using System;
 /// </summary>
 public class Elastic : AbstractEase
 {
+	/// <summary>
+	/// The mirror image of EaseOut.
+	/// </summary>
 	public override double EaseIn(double t, double b, double c, double d)
 	{
-		if (t == 0)
-		{
-			return b;
-		}
-		t /= d;
-		if (t == 1)
-		{
-			return b + c;
-		}
-		double p = d * 0.3;
-		t -= 1;
-		return -(c * Math.Pow(2, 10 * t) * Math.Sin((t * d - p / 4) * (2 * Math.PI) / p)) + b;
+		return c - EaseOut(d - t, 0, c, d) + b;
 	}
 
 	public override double EaseOut(double t, double b, double c, double d)
