@@ -194,6 +194,20 @@ public class RuleTests
     }
 
     [Fact]
+    public void ACancelledFacebookLoginStoresNothingAndTheServerLoginGoesOn()
+    {
+        using (World world = new World().Start("fbuid", "100001"))
+        {
+            world.Set("Facebook.Unity.FacebookStandIn", "CancelLogin", true);
+            world.Play();
+            Assert.Null(world.App("Token"));
+            Assert.Equal("1", world.App("UserId"));
+            Assert.DoesNotContain("SettingsButton", world.Screen);
+            Assert.DoesNotContain("100001", world.Api("method=friends&sid=" + world.App("SessionId")));
+        }
+    }
+
+    [Fact]
     public void AFailedOrRefusedSaveShowsTheConnectionErrorWhoseButtonGoesToTheSplash()
     {
         using (World world = new World().Start())
