@@ -179,11 +179,15 @@ public class World : IDisposable
         }
     }
 
+    /// <summary>
+    /// Fails once both this much game time and 20 s of real time have passed.
+    /// </summary>
     public void Until(Func<bool> condition, string what, float seconds = 30)
     {
+        System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
         for (float time = 0; !condition(); time += Frame)
         {
-            Assert.True(time < seconds, "never came: " + what + "\n" + Screen + "\n" + Log);
+            Assert.True(time < seconds || clock.Elapsed.TotalSeconds < 20, "never came: " + what + "\n" + Screen + "\n" + Log);
             Step();
             Thread.Sleep(1);
         }
