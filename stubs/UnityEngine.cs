@@ -721,6 +721,9 @@ namespace UnityEngine
         public static void Step(float deltaTime)
         {
             _frame++;
+            // Only what was queued before this frame runs in it.
+            List<Action> later = _later;
+            _later = new List<Action>();
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
 
@@ -751,8 +754,6 @@ namespace UnityEngine
 
             Broadcast("LateUpdate");
 
-            List<Action> later = _later;
-            _later = new List<Action>();
             foreach (Action action in later)
             {
                 Guard(action);
