@@ -1,5 +1,6 @@
 // Stand-in for the AdColony plug-in (namespace AdColony, beside src/AdColony/AdColonyEnums.cs): a
-// requested ad arrives on a later frame; a shown ad grants its reward and closes on a later frame.
+// requested ad arrives on a later frame; a shown ad grants its reward (unless AdColonyStandIn says
+// otherwise) and closes on a later frame.
 using System;
 using UnityEngine;
 
@@ -28,29 +29,24 @@ namespace AdColony
         }
     }
 
+    /// <summary>
+    /// Settings of the stand-in (not in the plug-in), for the tests.
+    /// </summary>
+    public static class AdColonyStandIn
+    {
+        // True makes the next shown ads close without granting their reward.
+        public static bool CloseWithoutReward;
+    }
+
     public static class Ads
     {
-        private static string _appId;
-        private static string[] _zoneIds;
-
         public static event Action<InterstitialAd> OnRequestInterstitial;
         public static event Action<string, bool, string, int> OnRewardGranted;
         public static event Action<InterstitialAd> OnClosed;
 
-        public static string AppId
-        {
-            get { return _appId; }
-        }
-
-        public static string[] ZoneIds
-        {
-            get { return _zoneIds; }
-        }
-
         public static void Configure(string appId, AppOptions options, params string[] zoneIds)
         {
-            _appId = appId;
-            _zoneIds = zoneIds;
+            // No ad is served from the ids: every zone's request is answered.
         }
 
         public static void RequestInterstitialAd(string zoneId, AdOptions adOptions)
@@ -62,7 +58,8 @@ namespace AdColony
         }
 
         /// <summary>
-        /// The ad is watched to its end: OnRewardGranted (success, one "reward"), then OnClosed.
+        /// The ad is watched to its end: OnRewardGranted (success, one "reward"), then OnClosed;
+        /// with AdColonyStandIn.CloseWithoutReward, OnClosed alone.
         /// </summary>
         public static void ShowAd(InterstitialAd ad)
         {
@@ -73,7 +70,7 @@ namespace AdColony
             }
             Engine.Later(delegate
             {
-                if (OnRewardGranted != null) OnRewardGranted(ad.ZoneId, true, "reward", 1);
+                if (OnRewardGranted != null && !AdColonyStandIn.CloseWithoutReward) OnRewardGranted(ad.ZoneId, true, "reward", 1);
                 if (OnClosed != null) OnClosed(ad);
             });
         }

@@ -174,14 +174,6 @@ namespace UnityEngine
             }
             return coroutine;
         }
-
-        public void StopCoroutine(Coroutine coroutine)
-        {
-            if (coroutine != null)
-            {
-                coroutine._done = true;
-            }
-        }
     }
 
     public class YieldInstruction
@@ -278,21 +270,6 @@ namespace UnityEngine
         {
             return new Vector2(a.x * f, a.y * f);
         }
-
-        public static implicit operator Vector3(Vector2 v)
-        {
-            return new Vector3(v.x, v.y);
-        }
-
-        public static implicit operator Vector2(Vector3 v)
-        {
-            return new Vector2(v.x, v.y);
-        }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ")";
-        }
     }
 
     public struct Vector3
@@ -341,11 +318,6 @@ namespace UnityEngine
         public static Vector3 operator *(float f, Vector3 a)
         {
             return a * f;
-        }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ", " + z + ")";
         }
     }
 
@@ -398,7 +370,7 @@ namespace UnityEngine
 
     public enum TextAnchor
     {
-        UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight
+        MiddleLeft, MiddleCenter
     }
 
     public static class Mathf

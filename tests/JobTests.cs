@@ -100,16 +100,16 @@ public class JobTests
         using (World world = new World().Start())
         {
             world.Play();
-            for (int clip = 1; clip <= 3; clip++)
-            {
-                world.Answer(World.WrongAnswer(clip));
-            }
-            world.Until("HAKKIN BİTTİ");
+            world.OutOfLives();
             world.Tap("BallEndDecoration");
             world.Paused();
             Assert.Contains("AdColony ad", world.Log);
             Assert.DoesNotContain("HAKKIN BİTTİ", world.Screen);
             Assert.Contains("extra", world.FacebookEvents()[1].ToString());
+            // The added life: a right answer brings the next clip, not the game end.
+            world.Answer(World.RightAnswer(4));
+            world.Paused();
+            Assert.DoesNotContain("TEBRİKLER!", world.Screen);
         }
     }
 
@@ -129,13 +129,19 @@ public class JobTests
             world.Answer(World.WrongAnswer(1));
             world.Until("TEBRİKLER!");
             Assert.Contains("AdMob interstitial", world.Log);
-            world.Until(() => world.Screen.Split("\"10\"").Length == 3, "counted score and best score");
+            // The popup alone: the score counted up to what the server saved, and the best score.
+            world.Until(() => world.Top.Split("\"10\"").Length == 3, "counted score and best score");
+            Assert.Contains("\"score\":10", world.Log);
             world.Until("sparkle00");
             Assert.True((bool)world.Get(world.Get(world.App("CurrentState"), "_adMobBanner"), "IsShown"));
             world.Tap("StartButton");
             world.Paused();
             Assert.DoesNotContain("TEBRİKLER!", world.Screen);
             Assert.Contains("\"0\"", world.Screen);
+            // A second round that scores less shows the first round's score as the best.
+            world.OutOfLives();
+            world.Tap("CloseButton");
+            world.Until(() => world.Top.Contains("TEBRİKLER!") && world.Top.Contains("\"0\"") && world.Top.Contains("\"10\""), "saved score and the first round's best");
         }
     }
 
@@ -228,12 +234,15 @@ public class JobTests
     [Fact]
     public void AppEventsGoToFacebookWithTheFbuidOnlyWhileConnected()
     {
-        using (World world = new World().Start())
+        foreach (string fbuid in new string[] { "null", "100001" })
         {
-            world.Play();
-            object gameStart = world.FacebookEvents()[0];
-            Assert.Equal("gameStart", world.Get(gameStart, "Key"));
-            Assert.Equal("null", ((System.Collections.Generic.Dictionary<string, object>)world.Get(gameStart, "Value"))["fbuid"]);
+            using (World world = new World().Start(fbuid == "null" ? new string[0] : new string[] { "fbuid", fbuid }))
+            {
+                world.Play();
+                object gameStart = world.FacebookEvents()[0];
+                Assert.Equal("gameStart", world.Get(gameStart, "Key"));
+                Assert.Equal(fbuid, ((System.Collections.Generic.Dictionary<string, object>)world.Get(gameStart, "Value"))["fbuid"]);
+            }
         }
         using (World world = new World(false).Start())
         {

@@ -59,6 +59,22 @@ public class RuleTests
     }
 
     [Fact]
+    public void AnExtraLifeAdClosedWithoutItsRewardEndsTheRoundWithTheBanner()
+    {
+        using (World world = new World().Start())
+        {
+            world.Play();
+            world.OutOfLives();
+            world.Set("AdColony.AdColonyStandIn", "CloseWithoutReward", true);
+            world.Tap("BallEndDecoration");
+            world.Until("TEBRİKLER!");
+            Assert.Equal("GameEnd", world.Get(world.App("CurrentState"), "Type"));
+            Assert.StartsWith("[popup]", world.Top);
+            Assert.True((bool)world.Get(world.Get(world.App("CurrentState"), "_adMobBanner"), "IsShown"));
+        }
+    }
+
+    [Fact]
     public void ARepeatedStateIsIgnoredUnlessItAllowsReinit()
     {
         using (World world = new World().Start("NotFirst", "true"))
@@ -68,14 +84,17 @@ public class RuleTests
             {
                 world.SetState("Splash");
                 world.Run(0.2f);
+            }
+            Assert.Equal(2, Count(world.Log, "Layout: SplashLayout"));
+            for (int i = 0; i < 2; i++)
+            {
                 world.SetState("ScoreBoard", "splash");
                 world.Run(0.2f);
             }
-            Assert.Equal(3, Count(world.Log, "Layout: SplashLayout"));
             Assert.Equal(2, Count(world.Log, "Layout: ScoreBoardPopup"));
-            world.SetState("ScoreBoard", "splash");
+            world.SetState("Splash");
             world.Run(0.2f);
-            Assert.Equal(3, Count(world.Log, "Layout: ScoreBoardPopup"));
+            Assert.Equal(3, Count(world.Log, "Layout: SplashLayout"));
         }
     }
 
@@ -176,20 +195,25 @@ public class RuleTests
         using (World world = new World().Start("NotFirst", "true"))
         {
             Login(world);
-            string[] friends = { "200&name=ZEYNEP", "50", "300&name=MEHMET", "70", "400&name=AHMET", "50" };
-            for (int i = 0; i < friends.Length; i += 2)
+            // Users 2 to 10; 8, 9 and 10 are friends, and 9 and 10 tie, where "OYUNCU 10" comes
+            // first by name though the server lists 9 first.
+            int[] scores = { 70, 50, 50 };
+            for (int id = 2; id <= 10; id++)
             {
-                world.Api("method=login&sid=f" + i + "&access_token=t&fbuid=" + friends[i]);
-                world.Api("method=save&score=" + friends[i + 1] + "&sid=f" + i);
+                world.Api("method=login&sid=f" + id + (id < 8 ? "" : "&access_token=t&fbuid=" + (200 + id)));
+            }
+            for (int id = 8; id <= 10; id++)
+            {
+                world.Api("method=save&score=" + scores[id - 8] + "&sid=f" + id);
             }
             world.Tap("ScoreBoardButton");
             world.Until("ScoreBoardFriendsDecoration");
             world.Tap("ScoreBoardFriendsDecoration");
             world.Until("\"OYUNCU 1\"");
             string screen = world.Screen;
-            Assert.True(screen.IndexOf("MEHMET") < screen.IndexOf("AHMET"));
-            Assert.True(screen.IndexOf("AHMET") < screen.IndexOf("ZEYNEP"));
-            Assert.True(screen.IndexOf("ZEYNEP") < screen.IndexOf("OYUNCU 1"));
+            Assert.True(screen.IndexOf("\"OYUNCU 8\"") < screen.IndexOf("\"OYUNCU 10\""));
+            Assert.True(screen.IndexOf("\"OYUNCU 10\"") < screen.IndexOf("\"OYUNCU 9\""));
+            Assert.True(screen.IndexOf("\"OYUNCU 9\"") < screen.IndexOf("\"OYUNCU 1\""));
         }
     }
 

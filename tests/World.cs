@@ -243,6 +243,18 @@ public class World : IDisposable
         Run(0.2f);
     }
 
+    /// <summary>
+    /// From a round's first clip: three misses, up to the extra-life popup.
+    /// </summary>
+    public void OutOfLives()
+    {
+        for (int clip = 1; clip <= 3; clip++)
+        {
+            Answer(WrongAnswer(clip));
+        }
+        Until("HAKKIN BİTTİ");
+    }
+
     public string Api(string query)
     {
         using (HttpClient client = new HttpClient())

@@ -210,10 +210,6 @@ public class GameServer
         if (!string.IsNullOrEmpty(fbuid))
         {
             user.Fbuid = fbuid;
-            if (!string.IsNullOrEmpty(query["name"]))
-            {
-                user.Name = query["name"];
-            }
         }
         _sessions[sid] = user;
         return "{\"userId\":\"" + user.Id + "\",\"updateDate\":\"" + UpdateDate + "\",\"videos\":" + _videos + "}";
