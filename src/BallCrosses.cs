@@ -31,6 +31,7 @@ public class BallCrosses : AbstractViewElement, IUpdateProxy {
 		_current = -1;
 		for (int i = 0; i < 3; ++i) {
 			_ballCrosses [i].enabled = false;
+			_ballCrosses [i].color = new Color (1f, 1f, 1f, 0f);
 		}
 	}
 

@@ -50,7 +50,7 @@ public class PositiveEffect : Effect {
 		base.Update ();
 
 		float alpha = _backgroundImage.color.a;
-		if (_opening && alpha < 1f) {
+		if (_opening) {
 			alpha += 0.08f;
 
 			if (alpha > 1f) {

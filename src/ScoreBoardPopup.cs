@@ -23,6 +23,8 @@ public class ScoreBoardPopup : Popup
     private int _score;
     private BannerView _bannerView;
     private ImageButton _decoration;
+    // Counts the tab requests; only the latest one's answer fills the container.
+    private int _lastRequest;
     #endregion
 
     #region Constructor
@@ -71,6 +73,7 @@ public class ScoreBoardPopup : Popup
     void GetGeneral()
     {
         Cleanup();
+        int sent = ++_lastRequest;
         // The Facebook id and token are added only when a Facebook id exists, so guests still get
         // the overall list.
         string getString = "method=scores&sid=" + AppController.Instance.SessionId;
@@ -102,6 +105,10 @@ public class ScoreBoardPopup : Popup
                 return;
             }
 
+            if (sent != _lastRequest)
+            {
+                return;
+            }
             _scores = data["response"];
             OnGeneral();
         });
@@ -111,6 +118,7 @@ public class ScoreBoardPopup : Popup
     {
         // Cleanup runs before the request, so the old rows go even if the request fails.
         Cleanup();
+        int sent = ++_lastRequest;
         if (FB.IsLoggedIn)
         {
             string getString = "method=friends&sid=" + AppController.Instance.SessionId + "&fbuid=" + AppController.Instance.FacebookId + "&access_token=" + AppController.Instance.Token;
@@ -135,6 +143,10 @@ public class ScoreBoardPopup : Popup
                     return;
                 }
                 Debug.Log(data["response"]);
+                if (sent != _lastRequest)
+                {
+                    return;
+                }
                 _friends = data["response"];
                 OnFriends();
             });
@@ -172,18 +184,16 @@ public class ScoreBoardPopup : Popup
         {
             for (int i = 0; i < _scores.Count; i++)
             {
-                if (_scores[i]["userId"].Value == AppController.Instance.UserId)
-                {
-                    var seperatorMain = UIFactory.GetImage(_contentContainer, true, "ScoreBoardMainSeperator");
-                    seperatorMain.rectTransform.localPosition = new Vector3(0, i * -71 + deltaY + 35);
-                }
                 // Otherwise the list is taken as a top block plus a separate block: rows after
                 // index 4 drop by an extra 170 (deltaY -250 vs -80). The separator is left out
                 // below row 4 and below the last row.
                 if (i > 4)
                     deltaY = -250;
-                // The user's highlight for row i uses the deltaY set before this check, so it is
-                // 170 above the row once i passes 4.
+                if (_scores[i]["userId"].Value == AppController.Instance.UserId)
+                {
+                    var seperatorMain = UIFactory.GetImage(_contentContainer, true, "ScoreBoardMainSeperator");
+                    seperatorMain.rectTransform.localPosition = new Vector3(0, i * -71 + deltaY + 35);
+                }
                 if (i != 4 && i != _scores.Count - 1)
                 {
                     var seperator = UIFactory.GetImage(_contentContainer, true, "ScoreBoardSeperator");

@@ -151,16 +151,27 @@ public class JobTests
         using (World world = new World().Start("NotFirst", "true"))
         {
             world.Until(() => world.Log.Contains("\"videos\""), "login");
+            // Five players above this one put its row sixth, the first one below the top five.
+            for (int id = 2; id <= 6; id++)
+            {
+                world.Api("method=login&sid=s" + id);
+                world.Api("method=save&score=" + id * 10 + "&sid=s" + id);
+            }
             world.Tap("ScoreBoardButton");
             world.Until("ScoreBoardFriendsDecoration");
             world.Tap("GENEL SIRALAMA");
             world.Until("OYUNCU 1");
-            Assert.Contains("ScoreBoardMainSeperator", world.Screen);
+            Assert.Equal(world.RowY("\"OYUNCU 1\"") + 4, world.RowY("ScoreBoardMainSeperator"));
             world.Tap("ARKADAŞLARIM");
             world.Until("ScoreBoardFriendsDecoration");
             world.Tap("ScoreBoardFriendsDecoration");
+            // The overall tab, tapped while the login is on its way, gives way to the friends
+            // list that the login brings; the two lists never share the panel.
+            world.Until(() => (bool)world.Get(world.Get("QueueLoader", "Instance"), "_loading"), "login request");
+            world.Tap("GENEL SIRALAMA");
             world.Until(() => world.Log.Contains("\"fbuid\":\"100001\""), "friends");
             world.Until("ScoreBoardMainSeperator");
+            Assert.DoesNotContain("OYUNCU 2", world.Screen);
             Assert.Equal("100001", world.App("FacebookId"));
             world.Tap("CloseButton");
             world.Until(() => !world.Screen.Contains("SKOR"), "splash");

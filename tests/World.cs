@@ -263,6 +263,24 @@ public class World : IDisposable
         }
     }
 
+    /// <summary>
+    /// The local y of the popup's score board row or bar that shows this line, as Screen prints it.
+    /// </summary>
+    public float RowY(string line)
+    {
+        object layouts = Get("LayoutSystem", "Instance");
+        object popup = layouts.GetType().GetMethod("GetLayout", 0, new[] { typeof(string) }).Invoke(layouts, new object[] { "popup" });
+        MethodInfo lines = Type("UnityEngine.Engine").GetMethod("Lines", BindingFlags.NonPublic | BindingFlags.Static);
+        foreach (object row in (IEnumerable)Get(Get(popup, "_contentContainer"), "_children"))
+        {
+            if (((List<string>)lines.Invoke(null, new[] { Get(row, "gameObject") })).Contains("  " + line))
+            {
+                return (float)Get(Get(row, "localPosition"), "y");
+            }
+        }
+        throw new Xunit.Sdk.XunitException("no row shows " + line + "\n" + Screen);
+    }
+
     public List<object> FacebookEvents()
     {
         List<object> events = new List<object>();

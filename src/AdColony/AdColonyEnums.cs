@@ -82,11 +82,7 @@ namespace AdColony {
         None = 0,
         Badge = 1,
         Sound = 2,
-        /// <summary>
-        /// Alert is 3, the same bits as Badge | Sound. A HasFlag(Alert) check is therefore true
-        /// whenever both Badge and Sound are set.
-        /// </summary>
-        Alert = 3,
+        Alert = 4,
     }
 }
 
