@@ -16,12 +16,12 @@ public class BallCrosses : AbstractViewElement, IUpdateProxy {
 		_ballCrosses = new List<Image> ();
 
         for (int i = 0; i < 3; ++i) {
-            Image _ballCross = UIFactory.GetImage(RectTransform, true, "BallCross");
-            _ballCross.rectTransform.localPosition = new Vector3(i * 70f, 0f);
-            _ballCross.enabled = false;
+            Image ballCross = UIFactory.GetImage(RectTransform, true, "BallCross");
+            ballCross.rectTransform.localPosition = new Vector3(i * 70f, 0f);
+            ballCross.enabled = false;
 			// Starts transparent so Update can animate it in.
-			_ballCross.color = new Color (1f, 1f, 1f, 0f);
-            _ballCrosses.Add(_ballCross);
+			ballCross.color = new Color (1f, 1f, 1f, 0f);
+            _ballCrosses.Add(ballCross);
         }
 
         RectTransform.gameObject.AddComponent<Updater>().Init(this);

@@ -59,14 +59,14 @@ public class FirstSplashLayout : AbstractAnimatable
 
 	public override void StartAnimation()
 	{
-		Coroutiner.StartCoroutine(Animation2());
+		Coroutiner.StartCoroutine(Animation());
 	}
 
 	/// <summary>
 	/// Each element waits for the previous 0.3 s pop to finish. The start button and PlayNow grow
 	/// together, so the whole sequence takes 1.5 s.
 	/// </summary>
-	private IEnumerator Animation2()
+	private IEnumerator Animation()
 	{
 		TransitionManager.Instance.Animate(_welcome.rectTransform, "localScale", Vector3.one, 0.3f, TransitionManager.Ease.BACK, TransitionManager.TransitionType.IN_OUT);
 		yield return new WaitForSeconds(0.3f);

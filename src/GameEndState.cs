@@ -21,12 +21,12 @@ public class GameEndState : AbstractState {
 
 		_adMobBanner = data [1] as BannerView;
 
-		GetJson (int.Parse (data[0].ToString ()));
+		SaveScore (int.Parse (data[0].ToString ()));
 
 		return base.Init (data);
 	}
 
-	private void GetJson(int score){
+	private void SaveScore(int score){
 		// For example, a score of 120 with sid "abc" gives "method=save&score=120&sid=abc".
 		string url = "method=save&score=" + score + "&sid=" + AppController.Instance.SessionId;
 

@@ -66,7 +66,7 @@ public class GameState : AbstractState
         // Finishing the AdColony video buys one extra life and resumes play; the flag stops
         // OnClosed from also ending the game.
         Ads.OnRewardGranted +=
-            delegate(string s, bool b, string arg3, int arg4)
+            delegate(string zoneId, bool success, string name, int amount)
             {
                 Analytics.Instance.Dispatch("extra");
                 _rewardedBallVideo = true;
@@ -86,7 +86,7 @@ public class GameState : AbstractState
             }            
         };
 
-        RequesAdMobBanner();
+        RequestAdMobBanner();
     }
 
     /// <summary>
@@ -360,7 +360,7 @@ public class GameState : AbstractState
     /// The banner is loaded hidden at construction and handed to GameEnd and the scoreboard, which
     /// decide when to show it.
     /// </summary>
-    private void RequesAdMobBanner()
+    private void RequestAdMobBanner()
     {
         string id = "YOUR_ADMOB_BANNER_ID";
 

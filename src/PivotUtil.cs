@@ -8,9 +8,9 @@ public class PivotUtil {
 	/// The pivot and both anchors are set to the same point, used as x and y. (0, 1) pins the
 	/// element to the parent's top-left.
 	/// </summary>
-	public static void SetPivot (RectTransform transform, float pivotMin, float pivotMax) {
-		transform.pivot = new Vector2 (pivotMin, pivotMax);
-		transform.anchorMin = new Vector2 (pivotMin, pivotMax);
-		transform.anchorMax = new Vector2 (pivotMin, pivotMax);
+	public static void SetPivot (RectTransform transform, float x, float y) {
+		transform.pivot = new Vector2 (x, y);
+		transform.anchorMin = new Vector2 (x, y);
+		transform.anchorMax = new Vector2 (x, y);
 	}
 }

@@ -35,11 +35,11 @@ public class PositiveEffect : Effect {
 
 		// Slides in over 0.3 s, then waits 1.7 s before sliding out.
 		TransitionManager.Instance.Animate (_scoreBackground.rectTransform, "localPosition", new Vector3 (0f, 265f), 0.3f, TransitionManager.Ease.LINEAR, TransitionManager.TransitionType.NONE, () => {
-			Delayed.Call (1.7f, DelayedCall);
+			Delayed.Call (1.7f, SlideOut);
 		});
 	}
 
-	private void DelayedCall () {
+	private void SlideOut () {
 		// The background fade-out starts only after the panel has left the screen.
 		TransitionManager.Instance.Animate (_scoreBackground.rectTransform, "localPosition", new Vector3 (-2500f, 265f), 0.3f, TransitionManager.Ease.LINEAR, TransitionManager.TransitionType.NONE, () => {
 			_opening = false;

@@ -39,17 +39,17 @@ public class ScoreBoardRow : AbstractViewElement
             color = ColorUtil.HexToColor("ffb80a");
         }
 
-        var scoreText = UIFactory.GetText(RectTransform, new Vector2(150, 75), 32, color);
-        var nameText = UIFactory.GetText(RectTransform, new Vector2(550, 75), 32, color, TextAnchor.MiddleLeft);
         var rankText = UIFactory.GetText(RectTransform, new Vector2(150, 75), 32, color);
+        var nameText = UIFactory.GetText(RectTransform, new Vector2(550, 75), 32, color, TextAnchor.MiddleLeft);
+        var scoreText = UIFactory.GetText(RectTransform, new Vector2(150, 75), 32, color);
 
-        scoreText.rectTransform.localPosition = new Vector3(-425, 0);
+        rankText.rectTransform.localPosition = new Vector3(-425, 0);
         nameText.rectTransform.localPosition = new Vector3(15, 0);
-        rankText.rectTransform.localPosition = new Vector3(400, 0);
+        scoreText.rectTransform.localPosition = new Vector3(400, 0);
 
         nameText.text = name;
-        rankText.text = StringUtil.FormatNumber(score, 0);
-        scoreText.text = rank.ToString();
+        scoreText.text = StringUtil.FormatNumber(score, 0);
+        rankText.text = rank.ToString();
 
         // The literal text "NULL" in any case counts as no profile id, so no picture request is
         // made.

@@ -71,23 +71,23 @@ public class TransitionManager : MonoBehaviour
 
         _lock = true;
         int length = _transitions.Count;
-        List<Transition> _toRemove = null;
+        List<Transition> toRemove = null;
 		for (int i = 0; i < length; i++) {
             Transition tween = _transitions[i];
             // A tween that finishes this frame is only removed on the following frame's pass.
             if (tween.Ended) {
-                if (_toRemove == null) { _toRemove = new List<Transition>(); }
-                _toRemove.Add(tween);
+                if (toRemove == null) { toRemove = new List<Transition>(); }
+                toRemove.Add(tween);
                 continue;
             }
 
             tween.Update();
         }
 
-        if (_toRemove != null) {
-            length = _toRemove.Count;
+        if (toRemove != null) {
+            length = toRemove.Count;
             for (int i = 0; i < length; i++) {
-                _transitions.Remove(_toRemove[i]);
+                _transitions.Remove(toRemove[i]);
             }
         }
         _lock = false;
