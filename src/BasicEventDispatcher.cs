@@ -27,7 +27,7 @@ public abstract class BasicEventDispatcher : MonoBehaviour, IUnityEventDispatche
         _dispatcher = new UnityEventDispatcher(this);
     }
 
-    #region IEventDispatcher implementation
+    #region IUnityEventDispatcher implementation
 
     public virtual void AddEventListener(string type, EventListener listener)
     {

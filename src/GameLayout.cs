@@ -337,7 +337,7 @@ public class GameLayout : AbstractLayout, IUnityEventDispatcher
 
     #endregion
 
-	#region IEventDispatcher implementation
+	#region IUnityEventDispatcher implementation
 
 	public virtual void AddEventListener (string type, EventListener listener)
 	{

@@ -10,7 +10,7 @@ public class UnityEventDispatcher : IUnityEventDispatcher
         _target = target;
     }
 
-    #region IEventDispatcher implementation
+    #region IUnityEventDispatcher implementation
 
     /// <summary>
     /// The same listener is never added twice for one type.
@@ -28,7 +28,7 @@ public class UnityEventDispatcher : IUnityEventDispatcher
 
         if (_eventListenerMap.ContainsKey(type))
         {
-            listeners = (List<EventListener>)_eventListenerMap[type];
+            listeners = _eventListenerMap[type];
 
             if (!listeners.Contains(listener))
             {
