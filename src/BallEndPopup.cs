@@ -26,7 +26,7 @@ public class BallEndPopup : Popup
 
     protected override void OnCloseButton()
     {
-        AppController.Instance.SetState("GameEnd", _score, null);
+        AppController.Instance.SetState(AppController.GAME_END, _score, null);
     }
 
     private void OnDecoration()

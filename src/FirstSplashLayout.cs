@@ -133,7 +133,7 @@ public class FirstSplashLayout : AbstractAnimatable
 		// instead.
 		if (AppController.Instance.Connection.HasConnection)
 		{
-			AppController.Instance.SetState("Game");
+			AppController.Instance.SetState(AppController.GAME);
 		}
 		else
 		{

@@ -141,14 +141,14 @@ public class GameEndPopup : BigPopup
 	{
 		FxPlayer.Instance.Play("start");
 		LayoutSystem.Instance.CloseCurrent("popup");
-		AppController.Instance.SetState("Game");
+		AppController.Instance.SetState(AppController.GAME);
 	}
 
 	private void OnScoreBoardButton()
 	{
 		FxPlayer.Instance.Play("interaction");
 		// The banner goes on to the score board state so it can still be used there.
-		AppController.Instance.SetState("ScoreBoard", "score", _score, _adMobBanner);
+		AppController.Instance.SetState(AppController.SCORE_BOARD, "score", _score, _adMobBanner);
 	}
 
 	/// <summary>
@@ -157,6 +157,6 @@ public class GameEndPopup : BigPopup
 	protected override void OnCloseButton()
 	{
         base.OnCloseButton();
-		AppController.Instance.SetState("Splash");
+		AppController.Instance.SetState(AppController.SPLASH);
     }
 }

@@ -305,7 +305,7 @@ public class GameLayout : AbstractLayout, IUnityEventDispatcher
     private void OnBackButton()
     {
         VideoController.Instance.StopLoadConvo();
-        AppController.Instance.SetState("Splash");
+        AppController.Instance.SetState(AppController.SPLASH);
     }
 
     private void OnSettingsButton()

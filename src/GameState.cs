@@ -34,7 +34,7 @@ public class GameState : AbstractState
     /// Ad handlers are attached once here, not in Init, so they survive replays; the state object
     /// must outlive each round.
     /// </summary>
-    public GameState() : base("Game")
+    public GameState() : base(AppController.GAME)
     {
         RewardBasedVideoAd.Instance.OnAdClosed += delegate(object sender, System.EventArgs eventArgs)
         {
@@ -68,7 +68,7 @@ public class GameState : AbstractState
         Ads.OnRewardGranted +=
             delegate(string zoneId, bool success, string name, int amount)
             {
-                Analytics.Instance.Dispatch("extra");
+                Analytics.Instance.Dispatch(Analytics.EXTRA);
                 _rewardedBallVideo = true;
                 _balls++;
                 Next();
@@ -82,7 +82,7 @@ public class GameState : AbstractState
             
             if (!_rewardedBallVideo)
             {
-                AppController.Instance.SetState("GameEnd", _score, _adMobBannerView);
+                AppController.Instance.SetState(AppController.GAME_END, _score, _adMobBannerView);
             }            
         };
 
@@ -136,7 +136,7 @@ public class GameState : AbstractState
         _layout.AddEventListener("onSkip", OnSkip);
         _layout.AddEventListener("onEndVideo",OnEndVideo);
 
-        Analytics.Instance.Dispatch("gameStart");
+        Analytics.Instance.Dispatch(Analytics.GAME_START);
 
         VideoController.Instance.Reset();
         VideoController.Instance.StartLoadConvo();
@@ -216,13 +216,13 @@ public class GameState : AbstractState
                 _admobInterstitial.OnAdClosed += delegate(object sender, System.EventArgs eventArgs)
                 {
                     _admobInterstitial.Destroy();
-                    AppController.Instance.SetState("GameEnd", _score, _adMobBannerView);
+                    AppController.Instance.SetState(AppController.GAME_END, _score, _adMobBannerView);
                     VideoController.Instance.StopLoadConvo();
                 };
             }
             else
             {
-                AppController.Instance.SetState("GameEnd", _score, _adMobBannerView);
+                AppController.Instance.SetState(AppController.GAME_END, _score, _adMobBannerView);
                 VideoController.Instance.StopLoadConvo();                
             }
         }
@@ -325,7 +325,7 @@ public class GameState : AbstractState
         if (RewardBasedVideoAd.Instance.IsLoaded())
         {
             RewardBasedVideoAd.Instance.Show();
-            Analytics.Instance.Dispatch("skip");
+            Analytics.Instance.Dispatch(Analytics.SKIP);
         }
     }
 

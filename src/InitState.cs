@@ -2,7 +2,7 @@ using System.Collections;
 
 public class InitState : AbstractState
 {
-    public InitState() : base("Default")
+    public InitState() : base(AppController.INIT)
     {
     }
 
@@ -21,7 +21,7 @@ public class InitState : AbstractState
         FxPlayer.Instance.RegisterClip("interaction", "hit");
         FxPlayer.Instance.RegisterClip("fireworks", "firewerks");
 
-        AppController.Instance.SetState("Sync",false);
+        AppController.Instance.SetState(AppController.SYNC,false);
 
 
         return base.Init(data);

@@ -274,7 +274,7 @@ public class ScoreBoardPopup : Popup
         if (_from == "splash")
         {
             base.OnCloseButton();
-            AppController.Instance.SetState("Splash");
+            AppController.Instance.SetState(AppController.SPLASH);
         }
         else
         {
@@ -360,7 +360,7 @@ public class ScoreBoardPopup : Popup
 
     private void SendToSplash()
     {
-        AppController.Instance.SetState("Splash");
+        AppController.Instance.SetState(AppController.SPLASH);
     }
     #endregion
 

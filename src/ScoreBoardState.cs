@@ -14,7 +14,7 @@ public class ScoreBoardState : AbstractState
 
     private int _top;
 
-    public ScoreBoardState() : base("ScoreBoard")
+    public ScoreBoardState() : base(AppController.SCORE_BOARD)
     {
         AllowReinit = true;
     }
@@ -25,7 +25,7 @@ public class ScoreBoardState : AbstractState
     /// </summary>
     public override IEnumerator Init(params object[] data)
     {
-        Analytics.Instance.Dispatch("leaderboard");
+        Analytics.Instance.Dispatch(Analytics.LEADERBOARD);
 
         _from = data[0].ToString();
         

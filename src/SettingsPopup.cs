@@ -103,6 +103,6 @@ public class SettingsPopup: BigPopup
 
 	private void SendToSplash()
 	{
-		AppController.Instance.SetState("Splash");
+		AppController.Instance.SetState(AppController.SPLASH);
 	}
 }

@@ -114,7 +114,7 @@ public class SplashLayout: AbstractAnimatable
 		// Without a connection, the state stays on Splash and only the error is dispatched.
 		if(AppController.Instance.Connection.HasConnection)
 		{
-			AppController.Instance.SetState("Game");
+			AppController.Instance.SetState(AppController.GAME);
 		}
 		else
 		{
@@ -128,7 +128,7 @@ public class SplashLayout: AbstractAnimatable
 		if(AppController.Instance.Connection.HasConnection)
 		{
 			// Passes "splash" as the ScoreBoard state's data.
-			AppController.Instance.SetState("ScoreBoard",new object[]{"splash"});
+			AppController.Instance.SetState(AppController.SCORE_BOARD,new object[]{"splash"});
 		}
 		else
 		{

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class SplashState : AbstractState
 {
-    public SplashState() : base("Splash")
+    public SplashState() : base(AppController.SPLASH)
     {
     }
 

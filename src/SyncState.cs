@@ -6,7 +6,7 @@ public class SyncState : AbstractState
 {
     private AbstractAnimatable _splash;
 
-    public SyncState() : base("Sync")
+    public SyncState() : base(AppController.SYNC)
     {
     }
 
